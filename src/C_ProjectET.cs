@@ -277,7 +277,7 @@ namespace EntryTool
                 // "C:\P\generators\subgen", checked as "C:\P\generators\subgen.exe".
                 this._SubGenPath = PP + @"\generators\subgen";
                 this._HartGenPath = PP + @"\generators\hartgen";
-                this._ArmGenPath = PP + @"\generators\Arm_Gen";
+                this._ArmGenPath = PP + @"\generators\arm_gen";
 
                 // Name and path must be set before loadAllCsv_Files, which lists the folders below
                 // _ProjectPath and checks entries against _T_DATA_OBJ_DS.
@@ -521,7 +521,7 @@ namespace EntryTool
             {
                 C_DataSet subCDs = new C_DataSet();
 
-                int lastIndexSlash = str.LastIndexOf("\\");
+                int lastIndexSlash = str.LastIndexOfAny(new char[] { '\\', '/' });
                 string subSystemName = str.Remove(0, lastIndexSlash + 1);
                 // HART is read from the project path instead of its own folder because its reader
                 // also needs the ARM data.

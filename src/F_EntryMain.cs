@@ -355,7 +355,7 @@ namespace EntryTool
 					// all missing items are listed together in one message.
 					if (Missing == string.Empty)
 					{
-						int Search = FBD.SelectedPath.LastIndexOf("\\");
+						int Search = FBD.SelectedPath.LastIndexOfAny(new char[] {'\\', '/'});
 						// The project name is the last path segment, e.g. "C:\Work\Dev1" gives
 						// "Dev1".
 						string Projectname = FBD.SelectedPath.Remove(0,++Search);
@@ -466,10 +466,10 @@ namespace EntryTool
 			docLastProject.XmlResolver = null;
 			docLastProject.Load(openedProject);
 			XmlNode SearchNode = docLastProject.SelectSingleNode("Projects");
-			// Menu text is "<n> -> <path>"; cutting two characters before the first backslash
-			// keeps the drive letter and colon, so "2 -> C:\Proj\A" yields "C:\Proj\A", which must
-			// equal a Project node's Path attribute exactly.
-			string FilePath = Item.Text.Remove(0,(Item.Text.IndexOf("\\")-2));
+			// Menu text is "<n> -> <path>"; the path is what follows " -> ", so "2 -> C:\Proj\A"
+			// yields "C:\Proj\A" and "1 -> /home/a/Proj" yields "/home/a/Proj", which must equal a
+			// Project node's Path attribute exactly.
+			string FilePath = Item.Text.Substring(Item.Text.IndexOf(" -> ") + " -> ".Length);
 			XmlNode Project = null;
 			foreach(XmlNode Candidate in SearchNode.ChildNodes)
 			{

@@ -87,9 +87,9 @@ public class F_SubTableView : System.Windows.Forms.Form
             {
             	this.project_ET.SubEvent -= new C_ProjectET.SubEventHandler(this.project_ET_SubEvent);
             	
-        		// Disposing a page removes it from TabPages while the loop is running over that
+        		// Disposing a page removes it from TabPages, so the loop runs over a copy of that
         		// collection.
-        		foreach (C_TabPage tabPage in this.tabControl_Subs.TabPages)
+        		foreach (C_TabPage tabPage in new System.Collections.ArrayList(this.tabControl_Subs.TabPages))
         			tabPage.Dispose();
         			
         		foreach (ToolBarButton butt in this.toolBarControlSubs.Buttons)
@@ -103,7 +103,7 @@ public class F_SubTableView : System.Windows.Forms.Form
         
         protected void project_ET_SubEvent(Object objSender, SubEventArgs e)
         {
-			if((e.SubState == SUB_STATE.INSERT) || (e.SubState == SUB_STATE.OPEN))  // Create new subsystem display
+			if((e.SubState == SUB_STATE.ADD) || (e.SubState == SUB_STATE.OPEN))  // Create new subsystem display
 			{
 				// The Generators button's visibility tells whether the buttons were ever shown:
 				// they are all hidden in the constructor and when the project closes, so they are
@@ -126,10 +126,8 @@ public class F_SubTableView : System.Windows.Forms.Form
 				
 				this.c_tabPage_Current_Sub = this.c_tabPage_Sub;
 				
-				this.tabControl_Subs.SelectedTab = this.c_tabPage_Sub;
-				// SelectedTab is assigned before the page is added; a TabControl cannot select a
-				// page it does not hold yet, so the new page is not certain to be shown selected.
 				this.tabControl_Subs.TabPages.Add(this.c_tabPage_Sub);
+				this.tabControl_Subs.SelectedTab = this.c_tabPage_Sub;
 			
 				// Only a subsystem named "HART" (case and surrounding blanks ignored) gets the
 				// HART tables button and the HART, ArmGen and command-descriptor generators; every

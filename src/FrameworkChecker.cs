@@ -5,10 +5,8 @@ using System.IO;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using Microsoft.Win32;
-using EntryTool.Main;
 using System.Data;
 using System.Drawing;
-using Devcon;
 using Thread = System.Threading.Thread;
 
 

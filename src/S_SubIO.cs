@@ -52,12 +52,12 @@ namespace EntryTool
         }
 
         /// <summary>
-        /// Same as SubGenVersion, but only the first output line of HARTGen is parsed.
+        /// Same as SubGenVersion, but only the first output line of hartgen is parsed.
         /// </summary>
         public static string HartGenVersion(string PP)
         {
 
-            string GeneratorName = PP + "\\generators\\HARTGen";
+            string GeneratorName = PP + "\\generators\\hartgen";
 
             if (File.Exists(GeneratorName + ".exe") == true)
             {
@@ -313,13 +313,13 @@ namespace EntryTool
 
             if (Directory.Exists(ConfigFolderString) == true)
             {
-                int Start = SubSystemPath.LastIndexOf("\\");
+                int Start = SubSystemPath.LastIndexOfAny(new char[] { '\\', '/' });
                 SubsystemName = SubSystemPath.Remove(0, Start + 1);               
             }
 
             if (SubsystemName == string.Empty)
             {
-                int Start = (SubSystemPath.LastIndexOf("\\"));
+                int Start = (SubSystemPath.LastIndexOfAny(new char[] { '\\', '/' }));
                 SubSystemPath.Remove(0, Start + 1);
                 message = string.Empty;
                 
@@ -526,7 +526,7 @@ namespace EntryTool
                 StreamReader fileReader;
                 try
                 {
-                    fileReader = new StreamReader(DT.CsvFilePath, System.Text.Encoding.ASCII);
+                    fileReader = new StreamReader(DT.CsvFilePath, Encoding.GetEncoding("windows-1252"));
                 }
                 catch
                 {
@@ -748,8 +748,8 @@ namespace EntryTool
                     StreamWriter fileWriter;
                     try
                     {
-                        // The file is written in windows-1252, while the reader opens it as ASCII,
-                        // so characters outside ASCII do not come back as written.
+                        // The file is written in windows-1252, the encoding CSV_TableReader reads
+                        // it with, so characters outside ASCII come back as written.
                         fileWriter = new StreamWriter(dt.CsvFilePath, false, Encoding.GetEncoding("windows-1252"));
                     }
                     catch
