@@ -10,12 +10,16 @@ namespace EntryTool.Tests
 {
     /// <summary>
     /// A fresh copy of stubs/Framework (with the built generators) in a folder of its own, which
-    /// is also made the working folder, where the program keeps oP.xml.
+    /// is also made the working folder, where the program keeps oP.xml. Its Dialogs answer every
+    /// modal dialog the test reaches.
     /// </summary>
     public sealed class Sample : IDisposable
     {
         public readonly string Root;
         public readonly string Path;
+        public readonly Dialogs Dialogs = new Dialogs();
+        public F_EntryMain Main;
+        public C_ProjectET Project;
 
         public Sample()
         {
@@ -28,7 +32,7 @@ namespace EntryTool.Tests
             Environment.CurrentDirectory = Root;
         }
 
-        static void Copy(string from, string to)
+        public static void Copy(string from, string to)
         {
             Directory.CreateDirectory(to);
             foreach (string file in Directory.GetFiles(from))
@@ -37,22 +41,77 @@ namespace EntryTool.Tests
                 Copy(sub, System.IO.Path.Combine(to, System.IO.Path.GetFileName(sub)));
         }
 
-        public string File_(string relative)
+        /// <summary>A file of the project, given as the program names it.</summary>
+        public string FilePath(string relative)
         {
             return System.IO.Path.Combine(Path, relative.Replace('\\', '/'));
         }
 
-        /// <summary>Opens the sample as the program's main window does after Open Project.</summary>
-        public F_EntryMain OpenInMainWindow(out C_ProjectET project)
+        public void Replace(string relative, string oldText, string newText)
         {
-            F_EntryMain main = new F_EntryMain();
-            project = Field<C_ProjectET>(main, "project_ET");
-            project.SetProjectData("Framework", Path);
-            return main;
+            string text = File.ReadAllText(FilePath(relative));
+            if (!text.Contains(oldText))
+                throw new ArgumentException(oldText);
+            File.WriteAllText(FilePath(relative), text.Replace(oldText, newText));
+        }
+
+        /// <summary>Opens the sample in the program's main window, as Open Project does.</summary>
+        public Sample Open()
+        {
+            Main = new F_EntryMain();
+            Project = Field<C_ProjectET>(Main, "project_ET");
+            Project.SetProjectData("Framework", Path);
+            return this;
+        }
+
+        public C_DataSet Sub(string name)
+        {
+            return (C_DataSet)Project.SubSystemList[name];
+        }
+
+        public TabControl Tabs
+        {
+            get { return Field<TabControl>(Field<F_SubTableView>(Main, "projectSUB_C_V"), "tabControl_Subs"); }
+        }
+
+        public TreeView Tree
+        {
+            get { return Field<TreeView>(Field<F_ProjectControl>(Main, "project_Control"), "treeViewProjectInfo"); }
+        }
+
+        public C_TabPage Page(string name)
+        {
+            foreach (C_TabPage page in Tabs.TabPages)
+                if (page.Text == name)
+                    return page;
+            return null;
+        }
+
+        public List<string> TabNames()
+        {
+            List<string> names = new List<string>();
+            foreach (TabPage page in Tabs.TabPages)
+                names.Add(page.Text);
+            return names;
+        }
+
+        public List<string> NodeNames()
+        {
+            List<string> names = new List<string>();
+            foreach (TreeNode node in Tree.Nodes)
+            {
+                names.Add(node.Text);
+                foreach (TreeNode child in node.Nodes)
+                    names.Add(child.Text);
+            }
+            return names;
         }
 
         public void Dispose()
         {
+            if (Main != null)
+                Main.Dispose();
+            Dialogs.Dispose();
             Environment.CurrentDirectory = System.IO.Path.GetTempPath();
             try { Directory.Delete(Root, true); } catch (IOException) { }
         }
@@ -64,42 +123,55 @@ namespace EntryTool.Tests
 
         public static object Call(object owner, string name, params object[] args)
         {
-            return owner.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(owner, args);
+            try
+            {
+                return owner.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(owner, args);
+            }
+            catch (TargetInvocationException e)
+            {
+                throw e.InnerException;
+            }
         }
     }
 
     /// <summary>
     /// Answers the modal dialogs a test reaches, in order: each step gets the topmost modal form
-    /// and must close it. The text of every message box seen is kept in Seen.
+    /// and must close it; a form with no step left is closed. The text of every message box (the
+    /// title of any other form) is kept in Seen.
     /// </summary>
     public sealed class Dialogs : IDisposable
     {
         public readonly List<string> Seen = new List<string>();
-        readonly Queue<Action<Form>> steps;
+        readonly Queue<Action<Form>> steps = new Queue<Action<Form>>();
         readonly Timer timer = new Timer();
         readonly HashSet<Form> handled = new HashSet<Form>();
 
-        public Dialogs(params Action<Form>[] steps)
+        public Dialogs()
         {
-            this.steps = new Queue<Action<Form>>(steps);
             timer.Interval = 50;
             timer.Tick += Tick;
             timer.Start();
         }
 
+        public void Then(params Action<Form>[] next)
+        {
+            foreach (Action<Form> step in next)
+                steps.Enqueue(step);
+        }
+
         /// <summary>A step that clicks the button with this text.</summary>
         public static Action<Form> Click(string button)
         {
-            return form => Button(form, button).PerformClick();
+            return form => Find<Button>(form, b => b.Text == button).PerformClick();
         }
 
-        public static Button Button(Control parent, string text)
+        public static T Find<T>(Control parent, Predicate<T> match) where T : Control
         {
             foreach (Control c in parent.Controls)
             {
-                if (c is Button && c.Text == text)
-                    return (Button)c;
-                Button inner = Button(c, text);
+                if (c is T && match((T)c))
+                    return (T)c;
+                T inner = Find<T>(c, match);
                 if (inner != null)
                     return inner;
             }
@@ -108,15 +180,16 @@ namespace EntryTool.Tests
 
         public static T Find<T>(Control parent, string name) where T : Control
         {
+            return Find<T>(parent, c => c.Name == name);
+        }
+
+        public static List<T> All<T>(Control parent, string name) where T : Control
+        {
+            List<T> found = new List<T>();
             foreach (Control c in parent.Controls)
-            {
                 if (c is T && c.Name == name)
-                    return (T)c;
-                T inner = Find<T>(c, name);
-                if (inner != null)
-                    return inner;
-            }
-            return null;
+                    found.Add((T)c);
+            return found;
         }
 
         void Tick(object sender, EventArgs e)
@@ -131,12 +204,12 @@ namespace EntryTool.Tests
             FieldInfo text = top.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
             Seen.Add(text != null ? (string)text.GetValue(top) : top.Text);
             Action<Form> step = steps.Count > 0 ? steps.Dequeue() : (Action<Form>)(f => f.Close());
-            // Run the step from the message loop, not inside Tick, so a dialog it opens is
+            // The step runs from the message loop, not inside Tick, so a dialog it opens is
             // answered too.
             top.BeginInvoke(new MethodInvoker(() => step(top)));
         }
 
-        public string All
+        public string Text
         {
             get { return string.Join("\n---\n", Seen.ToArray()); }
         }
