@@ -135,8 +135,8 @@ namespace EntryTool.Tests
     }
 
     /// <summary>
-    /// Answers the modal dialogs a test reaches, in order: each step gets the topmost modal form
-    /// and must close it; a form with no step left is closed. The text of every message box (the
+    /// Answers the modal dialogs a test reaches, in order: each step gets the topmost modal form;
+    /// a form with no step left is closed. The text of every message box (the
     /// title of any other form) is kept in Seen.
     /// </summary>
     public sealed class Dialogs : IDisposable
@@ -205,8 +205,21 @@ namespace EntryTool.Tests
             Seen.Add(text != null ? (string)text.GetValue(top) : top.Text);
             Action<Form> step = steps.Count > 0 ? steps.Dequeue() : (Action<Form>)(f => f.Close());
             // The step runs from the message loop, not inside Tick, so a dialog it opens is
-            // answered too.
-            top.BeginInvoke(new MethodInvoker(() => step(top)));
+            // answered too; a form that stays open after it gets the next step.
+            top.BeginInvoke(new MethodInvoker(() =>
+            {
+                try
+                {
+                    step(top);
+                }
+                catch (Exception failed)
+                {
+                    // A step that does not fit the form closes it, so the test fails instead of hanging.
+                    Seen.Add("STEP FAILED: " + failed.Message);
+                    top.Close();
+                }
+                handled.Remove(top);
+            }));
         }
 
         public string Text
