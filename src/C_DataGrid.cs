@@ -62,9 +62,10 @@ namespace EntryTool
 		{
 			if ( ts == null) return;
 
-			// Assumed fixed row header width; 18 more pixels are reserved for a vertical
-			// scrollbar.
-			int rowHeaderWidth = 52;
+			// Row header width (the 50 set in C_TabPage), the grid's border and a pixel to spare,
+			// so the rounded-up columns never fill the cell area exactly; 18 more pixels are
+			// reserved for a vertical scrollbar.
+			int rowHeaderWidth = 55;
 			int extraSpace = 0;
 
 			//Is datagrid to small?

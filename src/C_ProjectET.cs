@@ -477,7 +477,7 @@ namespace EntryTool
         }
 
         /// <summary>
-        /// Passes the hart_arm CSV path unquoted; the generator output is read but not shown.
+        /// Passes the hart_arm CSV path in quotes; the generator output is read but not shown.
         /// </summary>
         public void ExecuteArmGen()
         {
@@ -488,7 +488,7 @@ namespace EntryTool
                 ProcessStartInfo info = new ProcessStartInfo();
                 info.FileName = this._ArmGenPath;
                 string hartArmCSV = ((C_DataTable)((C_DataSet)this._SubSystem_List["Hart"]).Tables["hart_arm"]).CsvFilePath;
-                info.Arguments = hartArmCSV;
+                info.Arguments = @"""" + hartArmCSV + @"""";
                 info.WindowStyle = ProcessWindowStyle.Hidden;
                 info.UseShellExecute = false;
                 info.RedirectStandardError = true;

@@ -249,14 +249,21 @@ namespace EntryTool
 				mnuFileOpenProject.Enabled = false;
 				mnuProjectHartArm.Enabled = true;
 				this.mnuFileSeperator2.Visible = true;
+				// Recent-project entries are disabled while a project is open so another cannot be
+				// loaded over it.
+				foreach(MenuItem subMenu in mnuFile.MenuItems)
+				{
+					if (subMenu.Index > 5)
+						subMenu.Enabled = false;
+				}
 			}
 			else
 			{
 				foreach(MenuItem subMenu in mnuFile.MenuItems)
 				{
 					// Items with Index above 5 are the recent-project entries added by
-					// SearchProjects; they are re-enabled here after being disabled when one of
-					// them was opened.
+					// SearchProjects; they are re-enabled here after being disabled when a
+					// project was opened.
 					if (subMenu.Index > 5)
 						subMenu.Enabled = true;
 				}
@@ -496,13 +503,6 @@ namespace EntryTool
 			}
 			else
 			{	
-				// Recent-project entries are disabled while a project is open so another cannot be
-				// loaded over it; the ProjectStatusChanged handler re-enables them on close.
-				foreach(MenuItem subItem in mnuFile.MenuItems)
-				{
-					if (subItem.Index > 5)
-						subItem.Enabled = false;
-				}
 				project_ET.SetProjectData(Name,FilePath);
 			}
 		}

@@ -282,8 +282,9 @@ namespace EntryTool
 			{
 				// Selecting the second-to-last child first raises AfterSelect, which makes that
 				// subsystem current before this one is removed. With fewer than two children the
-				// selection is left as it is.
+				// project node is selected, so no removed node stays current.
 				if ( tree_Parent.Nodes.Count >=2 ) treeViewProjectInfo.SelectedNode = tree_Parent.Nodes[ tree_Parent.Nodes.Count-2 ];
+				else treeViewProjectInfo.SelectedNode = tree_Parent;
 				foreach ( TreeNode node_List in tree_Parent.Nodes )
 					if ( node_List.Text == e.SubSystem.SubSystemName )
 					{

@@ -88,7 +88,9 @@ public class F_SubTableView : System.Windows.Forms.Form
             	this.project_ET.SubEvent -= new C_ProjectET.SubEventHandler(this.project_ET_SubEvent);
             	
         		// Disposing a page removes it from TabPages, so the loop runs over a copy of that
-        		// collection.
+        		// collection. The focus leaves the grids first: a disposed page's grid must not
+        		// hand it to the emptied TabControl.
+        		this.panelTableView.Focus();
         		foreach (C_TabPage tabPage in new System.Collections.ArrayList(this.tabControl_Subs.TabPages))
         			tabPage.Dispose();
         			
@@ -105,10 +107,10 @@ public class F_SubTableView : System.Windows.Forms.Form
         {
 			if((e.SubState == SUB_STATE.ADD) || (e.SubState == SUB_STATE.OPEN))  // Create new subsystem display
 			{
-				// The Generators button's visibility tells whether the buttons were ever shown:
-				// they are all hidden in the constructor and when the project closes, so they are
-				// made visible only on the first subsystem opened.
-				if(this.toolBarCallGenerators.Visible == false)
+				// The Generators button tells whether the buttons are in use: they are all hidden
+				// in the constructor and when the project closes, and disabled when the last
+				// subsystem is deleted, so they are shown and enabled again in either case.
+				if(this.toolBarCallGenerators.Visible == false || this.toolBarCallGenerators.Enabled == false)
 					foreach(ToolBarButton toolBut in this.toolBarControlSubs.Buttons)
 					{
 						toolBut.Visible = true;

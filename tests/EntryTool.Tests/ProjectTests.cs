@@ -110,19 +110,43 @@ namespace EntryTool.Tests
         }
 
         [Fact]
+        public void RecentProjectsAreDisabledWhileAProjectIsOpen()
+        {
+            using (Sample sample = new Sample())
+            {
+                File.WriteAllText(Path.Combine(sample.Root, "oP.xml"), "<?xml version=\"1.0\"?>\n<Projects>\n  <Project Name=\"Framework\" Path=\"" + sample.Path + "\" />\n</Projects>\n");
+                sample.Open();
+                MenuItem recent = sample.Main.Menu.MenuItems[0].MenuItems[6];
+                Assert.False(recent.Enabled);
+
+                sample.Dialogs.Then(Dialogs.Click("OK"));
+                Sample.Call(sample.Main, "mnuFileCloseProject_Click", null, null);
+                Assert.False(sample.Project.ProjectStatus);
+                Assert.True(recent.Enabled);
+            }
+        }
+
+        [Fact]
         public void CloseProjectAsksToSaveChangesThenClearsTreeAndTabs()
         {
             using (Sample sample = new Sample().Open())
             {
                 Assert.False(sample.Project.HasProjectChanges());
-                sample.Sub("Pump").Tables["objects"].Rows[0]["briefDescription"] = "Changed";
-                Assert.True(sample.Project.HasProjectChanges());
-                sample.Dialogs.Then(Dialogs.Click("No"));
+                // An object name typed into the last tab's grid, which keeps the focus while the
+                // tabs are disposed.
+                C_TabPage last = (C_TabPage)sample.Tabs.TabPages[sample.Tabs.TabPages.Count - 1];
+                string name = last.Text;
+                sample.Tabs.SelectedTab = last;
+                last.DataGrid.CurrentCell = new DataGridCell(0, 0);
+                TextBox cell = ((DataGridTextBoxColumn)last.DataGrid.TableStyles["objects"].GridColumnStyles[0]).TextBox;
+                cell.Focus();
+                cell.Text = "renamed";
+                sample.Dialogs.Then(Dialogs.Click("Yes"), Dialogs.Click("OK"));
 
                 Sample.Call(sample.Main, "mnuFileCloseProject_Click", null, null);
 
                 Assert.Contains("Do you want to save the changes to project: Framework", sample.Dialogs.Text);
-                Assert.DoesNotContain("Changed", File.ReadAllText(sample.FilePath(@"Pump\Definition\Pump_objects.csv")));
+                Assert.Contains(";renamed;", File.ReadAllText(sample.FilePath(name + @"\Definition\" + name + "_objects.csv")));
                 Assert.False(sample.Project.ProjectStatus);
                 Assert.Empty(sample.Project.SubSystemList);
                 Assert.Equal("", sample.Project.ProjectName);

@@ -55,10 +55,11 @@ namespace EntryTool.Tests
             File.WriteAllText(FilePath(relative), text.Replace(oldText, newText));
         }
 
-        /// <summary>Opens the sample in the program's main window, as Open Project does.</summary>
+        /// <summary>Opens the sample in the program's shown main window, as Open Project does.</summary>
         public Sample Open()
         {
             Main = new F_EntryMain();
+            Main.Show();
             Project = Field<C_ProjectET>(Main, "project_ET");
             Project.SetProjectData("Framework", Path);
             return this;

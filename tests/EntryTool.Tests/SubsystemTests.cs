@@ -98,7 +98,7 @@ namespace EntryTool.Tests
         }
 
         [Fact]
-        public void DeleteSubsystemMovesItsFolderToTheTrashAndHartTakesArmAlong()
+        public void DeleteSubsystemMovesItsFolderToTheTrashAndAfterTheLastNoneIsLeftToDelete()
         {
             using (Sample sample = new Sample().Open())
             {
@@ -106,24 +106,36 @@ namespace EntryTool.Tests
                 Environment.SetEnvironmentVariable("XDG_DATA_HOME", data);
                 try
                 {
-                    sample.Project.SubControl(sample.Sub("Pump"), SUB_STATE.DELETE);
-                    sample.Project.SubControl(sample.Sub("Hart"), SUB_STATE.DELETE);
+                    F_ProjectControl tree = Sample.Field<F_ProjectControl>(sample.Main, "project_Control");
+                    sample.Dialogs.Then(Dialogs.Click("OK"), Dialogs.Click("OK"));
+                    Sample.Call(tree, "delSub");
+                    Sample.Call(tree, "delSub");
+
+                    foreach (string folder in new[] { "Pump", "Hart", "ARM" })
+                    {
+                        Assert.False(Directory.Exists(sample.FilePath(folder)));
+                        Assert.True(Directory.Exists(Path.Combine(data, "Trash", "files", folder, "Definition")));
+                        Assert.Contains("Path=" + sample.FilePath(folder), File.ReadAllText(Path.Combine(data, "Trash", "info", folder + ".trashinfo")));
+                    }
+                    Assert.Empty(sample.Project.SubSystemList);
+                    Assert.Empty(sample.TabNames());
+                    Assert.Equal(new[] { "Framework" }, sample.NodeNames());
+                    Assert.False(sample.Project.HartStatus);
+
+                    // A new subsystem gets the toolbar back; once it is deleted, none is selected.
+                    sample.Dialogs.Then(Create("Valve", "VLV"), Dialogs.Click("OK"));
+                    Sample.Call(tree, "newSub");
+                    foreach (ToolBarButton button in Sample.Field<ToolBar>(Sample.Field<F_SubTableView>(sample.Main, "projectSUB_C_V"), "toolBarControlSubs").Buttons)
+                        Assert.True(button.Enabled);
+                    Sample.Call(tree, "delSub");
+                    Sample.Call(tree, "delSub");
+                    Assert.Contains("If you want do delete a SubSystem,\nyou must select it!", sample.Dialogs.Text);
+                    Assert.Empty(sample.Project.SubSystemList);
                 }
                 finally
                 {
                     Environment.SetEnvironmentVariable("XDG_DATA_HOME", null);
                 }
-
-                foreach (string folder in new[] { "Pump", "Hart", "ARM" })
-                {
-                    Assert.False(Directory.Exists(sample.FilePath(folder)));
-                    Assert.True(Directory.Exists(Path.Combine(data, "Trash", "files", folder, "Definition")));
-                    Assert.Contains("Path=" + sample.FilePath(folder), File.ReadAllText(Path.Combine(data, "Trash", "info", folder + ".trashinfo")));
-                }
-                Assert.Empty(sample.Project.SubSystemList);
-                Assert.Empty(sample.TabNames());
-                Assert.Equal(new[] { "Framework" }, sample.NodeNames());
-                Assert.False(sample.Project.HartStatus);
             }
         }
     }

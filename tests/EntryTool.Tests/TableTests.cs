@@ -130,6 +130,18 @@ namespace EntryTool.Tests
         }
 
         [Fact]
+        public void ACellOfTheLastColumnCanBeMadeCurrent()
+        {
+            using (Sample sample = new Sample().Open())
+            {
+                C_TabPage hart = sample.Page("Hart");
+                sample.Tabs.SelectedTab = hart;
+                hart.DataGrid.CurrentCell = new DataGridCell(0, 5);
+                Assert.Equal(5, hart.DataGrid.CurrentCell.ColumnNumber);
+            }
+        }
+
+        [Fact]
         public void SelectingASubsystemInTheTreeShowsItsTab()
         {
             using (Sample sample = new Sample().Open())
