@@ -166,7 +166,6 @@ namespace EntryTool.Tests
             using (Sample sample = new Sample().Open())
             {
                 C_TabPage page = sample.Page("Pump");
-                sample.Main.Show();
                 sample.Tabs.SelectedTab = page;
                 DataTable objects = sample.Sub("Pump").Tables["objects"];
                 ((CurrencyManager)page.DataGrid.BindingContext[page.DataGrid.DataSource, page.DataGrid.DataMember]).Position = 1;

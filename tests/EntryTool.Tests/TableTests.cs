@@ -10,7 +10,6 @@ namespace EntryTool.Tests
         /// <summary>Shows the table in the page's grid, makes the row current and edits a cell.</summary>
         static void Edit(C_TabPage page, string table, int row, string column, object value)
         {
-            page.FindForm().Show();
             ((TabControl)page.Parent).SelectedTab = page;
             if (page.DataGrid.DataMember != table)
                 page.DataGrid.SetDataBinding(page.SUB_DataSet, table);
@@ -146,7 +145,6 @@ namespace EntryTool.Tests
         {
             using (Sample sample = new Sample().Open())
             {
-                sample.Main.Show();
                 foreach (string name in new[] { "Pump", "Hart" })
                 {
                     foreach (TreeNode node in sample.Tree.Nodes[0].Nodes)
