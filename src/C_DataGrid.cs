@@ -214,7 +214,7 @@ namespace EntryTool
 		protected override void OnLeave(EventArgs e)
 		{
 			bool selecting_object_in_def_nav = false;
-			Point anchor_pos = this.PointToScreen(this.Location);
+			Point anchor_pos = this.PointToScreen(Point.Empty);
 			Point mouse_pos = Control.MousePosition;
 
 			//check if the mouse is really located over the popup not over the datagrid
@@ -336,7 +336,7 @@ namespace EntryTool
 			{
 				string row_num = String.Format("{0}",(row_start+1) );
 				// Numbers are 1-based and drawn at x = 22 inside the row header.
-				e.Graphics.DrawString (row_num, this.Font, new SolidBrush(Color.Black), 22, Top);
+				e.Graphics.DrawString (row_num, this.Font, Brushes.Black, 22, Top);
 
 				Top += tmp;
 				row_start++;

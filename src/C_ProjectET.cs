@@ -348,10 +348,10 @@ namespace EntryTool
 
                 ProcessStartInfo info = new ProcessStartInfo();
                 info.FileName = this._SubGenPath;
-                // Passes the quoted subsystem folder and the CSV file name. Example: path
-                // "C:\P\Sub1" and name "Sub1" give "C:\P\Sub1" Sub1.csv.
-                info.Arguments = @"""" + actualSubDataset.SubSystemPath + @""" "
-                                   + actualSubDataset.SubSystemName + ".csv";
+                // Passes the quoted subsystem folder and the quoted CSV file name. Example: path
+                // "C:\P\Sub1" and name "Sub1" give "C:\P\Sub1" "Sub1.csv".
+                info.Arguments = @"""" + actualSubDataset.SubSystemPath + @""" """
+                                   + actualSubDataset.SubSystemName + @".csv""";
                 info.WindowStyle = ProcessWindowStyle.Hidden;
                 info.UseShellExecute = false;
                 info.RedirectStandardError = true;
@@ -362,11 +362,14 @@ namespace EntryTool
                 Process process = new Process();
                 process.StartInfo = info;
                 process.Start();
-                // Standard output is read to the end before standard error, and both before
+                // Standard error is read in the background while standard output is read to the
+                // end, so a generator that fills either pipe does not block; both are read before
                 // WaitForExit, so the call blocks until the generator finishes.
+                System.Threading.Tasks.Task<string> errorReader = process.StandardError.ReadToEndAsync();
                 string out1 = process.StandardOutput.ReadToEnd();
-                string out2 = process.StandardError.ReadToEnd();
+                string out2 = errorReader.Result;
                 process.WaitForExit();
+                process.Close();
 
                 // A version mismatch is detected only by this exact text in standard output;
                 // standard error is not searched.
@@ -434,9 +437,11 @@ namespace EntryTool
                 Process process = new Process();
                 process.StartInfo = info;
                 process.Start();
+                System.Threading.Tasks.Task<string> errorReader = process.StandardError.ReadToEndAsync();
                 string out1 = process.StandardOutput.ReadToEnd();
-                string out2 = process.StandardError.ReadToEnd();
+                string out2 = errorReader.Result;
                 process.WaitForExit();
+                process.Close();
 
                 int versMis = out1.IndexOf("ERROR (203): version mismatch");
                 if (versMis != -1)
@@ -499,9 +504,11 @@ namespace EntryTool
                 Process process = new Process();
                 process.StartInfo = info;
                 process.Start();
+                System.Threading.Tasks.Task<string> errorReader = process.StandardError.ReadToEndAsync();
                 string out1 = process.StandardOutput.ReadToEnd();
-                string out2 = process.StandardError.ReadToEnd();
+                string out2 = errorReader.Result;
                 process.WaitForExit();
+                process.Close();
             }
             else
                 MessageBox.Show("The Arm Code Generator 'arm_gen' does not exist!\nCould not generated C-Code!",
@@ -757,19 +764,21 @@ namespace EntryTool
 
         /// <summary>
         /// Writes every open subsystem and then the shared T_DATA_OBJ tables; showMessageBox is
-        /// false when a generator run saves first.
+        /// false when a generator run saves first. "Project saved!" is shown only when every table
+        /// could be written.
         /// </summary>
         public void SaveProject(bool showMessageBox)
         {
+            bool saved = true;
             if (this._SubSystem_List.Count != 0)
             {
                 foreach (C_DataSet c_ds in this._SubSystem_List.Values)
-                    S_SubIO.SubsystemWriter(c_ds);
+                    saved &= S_SubIO.SubsystemWriter(c_ds);
             }
 
-            S_SubIO.SubsystemWriter(this._T_DATA_OBJ_DS);
+            saved &= S_SubIO.SubsystemWriter(this._T_DATA_OBJ_DS);
 
-            if (showMessageBox)
+            if (showMessageBox && saved)
                 MessageBox.Show("Project saved!", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
         }
 

@@ -178,19 +178,22 @@ namespace EntryTool
                 // aktualisiere alle referenzen mit dem neuen NAMEN
                 for (int i = 0; i < _SUB_dataset.Tables["descriptors"].Rows.Count; i++)
                 {
-                    if (_SUB_dataset.Tables["descriptors"].Rows[i]["object"].ToString().ToUpper() == row[0].ToString().ToUpper())
+                    if (_SUB_dataset.Tables["descriptors"].Rows[i].RowState != DataRowState.Deleted
+                        && _SUB_dataset.Tables["descriptors"].Rows[i]["object"].ToString().ToUpper() == row[0].ToString().ToUpper())
                         _SUB_dataset.Tables["descriptors"].Rows[i]["object"] = row[0].ToString();
                 }
 
                 for (int i = 0; i < _SUB_dataset.Tables["defaults"].Rows.Count; i++)
                 {
-                    if (_SUB_dataset.Tables["defaults"].Rows[i]["object"].ToString().ToUpper() == row[0].ToString().ToUpper())
+                    if (_SUB_dataset.Tables["defaults"].Rows[i].RowState != DataRowState.Deleted
+                        && _SUB_dataset.Tables["defaults"].Rows[i]["object"].ToString().ToUpper() == row[0].ToString().ToUpper())
                         _SUB_dataset.Tables["defaults"].Rows[i]["object"] = row[0].ToString();
                 }
 
                 for (int i = 0; i < _SUB_dataset.Tables["display"].Rows.Count; i++)
                 {
-                    if (_SUB_dataset.Tables["display"].Rows[i]["object"].ToString().ToUpper() == row[0].ToString().ToUpper())
+                    if (_SUB_dataset.Tables["display"].Rows[i].RowState != DataRowState.Deleted
+                        && _SUB_dataset.Tables["display"].Rows[i]["object"].ToString().ToUpper() == row[0].ToString().ToUpper())
                         _SUB_dataset.Tables["display"].Rows[i]["object"] = row[0].ToString();
                 }
                 return;
@@ -245,7 +248,7 @@ namespace EntryTool
                     _SUB_dataset.Tables["display"].Rows[(int)removedObjects[i]].Delete();
                 }
                 if (removedObjects.Count != 0)
-                    false_Key = "Display- ";
+                    false_Key += "Display- ";
                 removedObjects.Clear();
 
 
@@ -1196,13 +1199,14 @@ namespace EntryTool
                     C_DataSet ds_sub = (C_DataSet)project_ET.SubSystemList[sub];
                     foreach (DataRow dr in ds_sub.Tables["objects"].Rows)
                     {
-                        if (dr[0].ToString().Trim() != string.Empty)
+                        if (dr.RowState != DataRowState.Deleted && dr[0].ToString().Trim() != string.Empty)
                         {
                             foundcols.Rows.Add(new object[] { dr[0].ToString().Trim() });
-                            if (dr[0].ToString().Trim() == obj)
+                            if (dr[0].ToString().Trim() == obj && dr[4].ToString().Trim() != string.Empty)
                             {
                                 // Column 4 of an object row is read as its objectCount. An empty
-                                // value would make Convert.ToInt16 throw.
+                                // value is skipped, since Convert.ToInt16 would throw on it; the
+                                // object then gets no index list, as a count of 1.
                                 obj_count = Convert.ToInt16(dr[4]);
                             }
                         }

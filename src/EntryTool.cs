@@ -472,6 +472,8 @@ namespace EntryTool
                     num5 = tf1.Width;
                 }
             }
+            graphics1.Dispose();
+            font1.Dispose();
             // The label column width is the widest measured label plus 10; the inputs start 25
             // pixels to the right of that, e.g. a widest label of 90 gives labels 100 wide and
             // inputs at X=125.

@@ -92,6 +92,8 @@ namespace EntryTool
 				if(size.Width > Maximum) Maximum = size.Width;
 				
 			}
+			g.Dispose();
+			Drawfont.Dispose();
 			Maximum += 20;
 			System.Drawing.Point point2 = new Point((int)(Maximum + 25), point.Y);
 			for (int i = 0; i < attributeList.Count; ++i)
@@ -220,7 +222,8 @@ namespace EntryTool
 				// without "(" makes IndexOf return -1 and Substring throws.
 				attributeList[i] = attributeList[i].ToString().Substring(0, attributeList[i].ToString().IndexOf("("));
 				// delete the "()" if it is an characterstring
-				if (positionList.Count == 0)
+				// An attribute beyond the object's existing rows gets a new row.
+				if (i >= positionList.Count)
 					SUB_DS.Tables["descriptors"].Rows.Add( new object[] {is_Object, attributeList[i].ToString().Trim(), textlist[i].ToString().Trim() });
 				else
 					SUB_DS.Tables["descriptors"].Rows[(int)positionList[i]]["value"] = textlist[i].ToString().Trim();

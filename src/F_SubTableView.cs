@@ -510,6 +510,7 @@ public class F_SubTableView : System.Windows.Forms.Form
 					F_ShowRevision showRevision = new F_ShowRevision(this.c_tabPage_Current_Sub.SUB_DataSet);
 					
 					showRevision.ShowDialog();
+					showRevision.Dispose();
 					break;
 				
 				default:

@@ -242,9 +242,11 @@ namespace EntryTool
             // Set Focus
             ComboBox.Focus();
 
-            // These handlers are added on every Edit and never removed, so each edit adds one more
-            // subscription. Hiding the combo box when the grid scrolls or resizes keeps it from
+            // These handlers are removed before they are added on every Edit, so each is
+            // subscribed once. Hiding the combo box when the grid scrolls or resizes keeps it from
             // floating over the wrong cell.
+            DataGridTableStyle.DataGrid.Scroll -= new System.EventHandler(HandleScroll);
+            DataGridTableStyle.DataGrid.SizeChanged -= new System.EventHandler(DataGrid_SizeChanged);
             DataGridTableStyle.DataGrid.Scroll += new System.EventHandler(HandleScroll);
             DataGridTableStyle.DataGrid.SizeChanged += new System.EventHandler(DataGrid_SizeChanged);
         }
@@ -476,7 +478,7 @@ namespace EntryTool
             if (revDS.Tables[0].Rows.Count ==0)
             {
                 revDS.Tables[0].Rows.Add(new object[] { "SubsystemName", labelSubNameShow.Text });
-                revDS.Tables[0].Rows.Add(new object[] { "ShortSubsystemName", textBoxShortSubName });
+                revDS.Tables[0].Rows.Add(new object[] { "ShortSubsystemName", textBoxShortSubName.Text });
                 revDS.Tables[0].Rows.Add(new object[] { "FrameworkVersion", textBoxFrameVerShow.Text });
             }
 

@@ -41,6 +41,7 @@ namespace EntryTool
                 // The output is read to the end before waiting, so the child cannot block on a
                 // full output pipe while this call waits for it to exit.
                 P.WaitForExit();
+                P.Close();
 
                 return TextLine[2].Trim();
             }
@@ -77,6 +78,7 @@ namespace EntryTool
                 string[] TextLine = StreamBuffer.Split(' ');
 
                 P.WaitForExit();
+                P.Close();
                 return TextLine[2].Trim();
             }
             else
@@ -579,21 +581,22 @@ namespace EntryTool
                     if (csvRowArray[0].Trim() != string.Empty)
                     {
                         // Lines shorter than the "##Module " prefix cannot be markers and are kept
-                        // as comment text.
-                        if (csvRowArray[0].Trim().Length >= "##Module ".Length)
+                        // as comment text. Only leading blanks are cut for these tests, so the line
+                        // "##Module " of an empty module name is still read as the module.
+                        if (csvRowArray[0].TrimStart().Length >= "##Module ".Length)
                         {
-                            if (csvRowArray[0].Trim().IndexOf("##Module ", 0, "##Module ".Length) != -1)
+                            if (csvRowArray[0].TrimStart().IndexOf("##Module ", 0, "##Module ".Length) != -1)
                                 DT.CsvModule = csvRowArray[0].Remove(0, "##Module ".Length).Trim();
                             else
                             {
                                 // Prefixes are tested in this order because "##Module " with its
                                 // space does not match "##ModuleRevision", so the revision line
                                 // reaches this second test.
-                                if (csvRowArray[0].Trim().IndexOf("##ModuleR", 0, "##ModuleR".Length) != -1)
+                                if (csvRowArray[0].TrimStart().IndexOf("##ModuleR", 0, "##ModuleR".Length) != -1)
                                     DT.CsvModuleRevision = csvRowArray[0].Trim().Remove(0, "##ModuleRevision".Length).Trim();
                                 else
                                 {
-                                    if (csvRowArray[0].Trim().IndexOf("##FileRev", 0, "##FileRev".Length) != -1)
+                                    if (csvRowArray[0].TrimStart().IndexOf("##FileRev", 0, "##FileRev".Length) != -1)
                                         DT.CsvFileRevision = Convert.ToInt32(csvRowArray[0].Trim().Remove(0, "##FileRevision".Length).Trim());
                                     else//comment
                                     {                                        
@@ -658,9 +661,10 @@ namespace EntryTool
 
         /// <summary>
         /// Writes back every table that has changed rows or is flagged as changed, and raises its
-        /// file revision each time. Unchanged tables keep their files untouched.
+        /// file revision each time. Unchanged tables keep their files untouched. Returns false when
+        /// a table could not be written.
         /// </summary>
-        public static void SubsystemWriter(C_DataSet ds)
+        public static bool SubsystemWriter(C_DataSet ds)
         {
             bool RowEmpty;
 
@@ -756,8 +760,10 @@ namespace EntryTool
                     {
                         MessageBox.Show("Couldn't write : " + dt.CsvFileName + "\nMaybe this file is Write-Protected or already open!", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         // A single table that cannot be opened stops the whole save; tables later
-                        // in the set are not written in this call.
-                        return;
+                        // in the set are not written in this call. The table stays marked as
+                        // changed, so the next save writes it.
+                        dt.CsvTableHasChanges = true;
+                        return false;
                     }
                     
                     string rowString = "";
@@ -845,6 +851,7 @@ namespace EntryTool
                     fileWriter.Close();
                 }
             }
+            return true;
         }      
       
     }

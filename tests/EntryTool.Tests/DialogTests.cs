@@ -86,6 +86,22 @@ namespace EntryTool.Tests
                 Assert.Equal(2, rows.Count);
                 Assert.Equal(new object[] { "speed", "minValue", "0" }, rows[0].Row.ItemArray);
                 Assert.Equal(new object[] { "speed", "maxValue", "3000" }, rows[1].Row.ItemArray);
+
+                // temperature has a row for minValue only: it is updated and one for maxValue added.
+                pump.Tables["descriptors"].Rows[1].Delete();
+                DataRowView temperature = RowView(pump, "objects", 3);
+                sample.Dialogs.Then(form =>
+                {
+                    Dialogs.All<ComboBox>(form, "comboBox")[0].Text = "-20";
+                    Dialogs.All<ComboBox>(form, "comboBox")[1].Text = "100";
+                    Dialogs.Click("OK")(form);
+                });
+
+                new F_Object_Descriptors(ref temperature, ref t_data_obj, ref pump, 0).ShowDialog();
+
+                rows = new DataView(pump.Tables["descriptors"], "object = 'temperature'", "", DataViewRowState.CurrentRows);
+                Assert.Equal(new object[] { "temperature", "minValue", "-20" }, rows[0].Row.ItemArray);
+                Assert.Equal(new object[] { "temperature", "maxValue", "100" }, rows[1].Row.ItemArray);
             }
         }
 

@@ -1,3 +1,4 @@
+using System.Diagnostics;
 using System.IO;
 using Xunit;
 
@@ -6,6 +7,18 @@ namespace EntryTool.Tests
     /// <summary>The code generators and the HART command describer, run as the menus run them.</summary>
     public class GeneratorTests
     {
+        /// <summary>
+        /// Puts a generator in place of the named one that writes many diagnostics to standard
+        /// error before its report; it reports "blocked" when nobody reads them within 10 s.
+        /// </summary>
+        static void WithManyDiagnostics(Sample sample, string generator)
+        {
+            string path = sample.FilePath(@"generators\" + generator);
+            File.WriteAllText(path, "#!/bin/sh\nif timeout 10 head -c 200000 /dev/zero >&2; then echo " + generator
+                                    + ": report; else echo " + generator + ": blocked; fi\n");
+            Process.Start("chmod", "+x \"" + path + "\"").WaitForExit();
+        }
+
         [Fact]
         public void SubGenReportsTheSubsystemsObjects()
         {
@@ -17,6 +30,10 @@ namespace EntryTool.Tests
 
                 Assert.Contains("subgen: subsystem Pump, 4 object(s):", sample.Dialogs.Text);
                 Assert.Contains("setpoints : T_FLOAT [2] INPUT", sample.Dialogs.Text);
+
+                WithManyDiagnostics(sample, "subgen");
+                sample.Project.ExecuteSubGen("Pump");
+                Assert.Contains("subgen: report", sample.Dialogs.Text);
             }
         }
 
@@ -55,6 +72,10 @@ namespace EntryTool.Tests
 
                 Assert.Contains("hartgen: 3 command(s):", sample.Dialogs.Text);
                 Assert.Contains("command 3: 2 entries", sample.Dialogs.Text);
+
+                WithManyDiagnostics(sample, "hartgen");
+                sample.Project.ExecuteHartGen();
+                Assert.Contains("hartgen: report", sample.Dialogs.Text);
             }
         }
 

@@ -34,6 +34,27 @@ namespace EntryTool.Tests
         }
 
         [Fact]
+        public void ATableThatCouldNotBeWrittenIsWrittenAtTheNextSave()
+        {
+            using (Sample sample = new Sample().Open())
+            {
+                // A folder in the file's place cannot be opened for writing, as a locked file.
+                string objects = sample.FilePath(@"Pump\Definition\Pump_objects.csv");
+                File.Delete(objects);
+                Directory.CreateDirectory(objects);
+                sample.Sub("Pump").Tables["objects"].Rows[0]["briefDescription"] = "Pump speed";
+
+                Sample.Call(sample.Main, "mnuFileSaveProject_Click", null, null);
+                Assert.Contains("Couldn't write : Pump_objects.csv", sample.Dialogs.Text);
+                Assert.DoesNotContain("Project saved!", sample.Dialogs.Text);
+
+                Directory.Delete(objects);
+                sample.Project.SaveProject(false);
+                Assert.Contains(";speed;Pump speed;OUTPUT", File.ReadAllText(objects));
+            }
+        }
+
+        [Fact]
         public void TheReaderMarksAFileWithABlankLineOrWithoutFileRevisionAsChanged()
         {
             using (Sample sample = new Sample())

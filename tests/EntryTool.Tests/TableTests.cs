@@ -1,4 +1,5 @@
 using System.Data;
+using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 
@@ -71,6 +72,9 @@ namespace EntryTool.Tests
                 foreach (string table in new[] { "descriptors", "display", "defaults" })
                     Assert.Empty(new DataView(pump.Tables[table], "object = 'temperature'", "", DataViewRowState.CurrentRows));
                 Assert.Equal(2, new DataView(pump.Tables["defaults"], "object = 'config'", "", DataViewRowState.CurrentRows).Count);
+
+                Edit(sample.Page("Pump"), "objects", 3, "object", "Temperature");
+                Assert.Equal("Temperature", pump.Tables["objects"].Rows[3]["object"]);
             }
         }
 
@@ -125,6 +129,26 @@ namespace EntryTool.Tests
 
                 Edit(sample.Page("Hart"), "cmd_def", 0, "order", "many");
                 Assert.Contains("order is not a number!", sample.Dialogs.Text);
+            }
+        }
+
+        [Fact]
+        public void ACommandRowOffersTheLiveObjectsOfItsSubsystemAndABlankCountAsNoIndex()
+        {
+            using (Sample sample = new Sample())
+            {
+                sample.Replace(@"Pump\Definition\Pump_objects.csv", ";T_UINT16;1;", ";T_UINT16;;");
+                sample.Open();
+                sample.Sub("Pump").Tables["objects"].Rows[2].Delete();
+                C_TabPage hart = sample.Page("Hart");
+                sample.Tabs.SelectedTab = hart;
+                hart.DataGrid.SetDataBinding(hart.SUB_DataSet, "cmd_def");
+
+                hart.DataGrid.CurrentCell = new DataGridCell(0, 4);
+
+                GridColumnStylesCollection columns = hart.DataGrid.TableStyles["cmd_def"].GridColumnStyles;
+                Assert.Equal(new object[] { "speed", "setpoints", "temperature" }, ((DataGridComboBoxColumn)columns["object"]).ComboBox.Items.Cast<object>());
+                Assert.Empty(((DataGridComboBoxColumn)columns["attribute"]).ComboBox.Items);
             }
         }
 
